@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace SytaVan
@@ -12,6 +13,14 @@ namespace SytaVan
 		public CLE__APP oApp;
 		public string DittaCorrente = "", GctlTipoDoc = "";
 		public Control NTSLastControlFocussed;
+
+		/// <summary>Under Mono on X11, SendKeys finds no key for the function keys and sends letters
+		/// instead (F1 becomes P): their X key symbols are put in its table.</summary>
+		static FRM__CHIL()
+		{
+			var a = typeof(Form).Assembly.GetType("System.Windows.Forms.X11Keyboard")?.GetField("nonchar_vkey_key", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null) as int[];
+			for (int i = 0; a != null && i < 12; i++) a[(int)Keys.F1 + i] = 0xFFBE + i;
+		}
 
 		IEnumerable<(NTSGridView v, NTSGridColumn c)> Colonne =>
 			from g in Controls.OfType<NTSGrid>() let v = (NTSGridView)g.MainView from NTSGridColumn c in v.Columns select (v, c);
@@ -74,13 +83,16 @@ namespace SytaVan
 
 		public void GestisciEventiEntity(object sender, NTSEventArgs e) => oApp.MsgBoxErr(e.strMsg);
 
+		public FRM__CHIL() => KeyPreview = true;
+
 		/// <summary>F1: the help of the focused column (else of the grid) with the window's title.</summary>
-		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		protected override void OnKeyDown(KeyEventArgs e)
 		{
-			if (keyData != Keys.F1) return base.ProcessCmdKey(ref msg, keyData);
+			base.OnKeyDown(e);
+			if (e.KeyData != Keys.F1) return;
 			var v = (NTSFindControlForZoom() as NTSGrid)?.MainView as NTSGridView;
 			CLE__APP.MsgBox((v?.FocusedColumn as NTSGridColumn)?.strDescr ?? v?.strDescr ?? "", MessageBoxButtons.OK, "Guida - " + Text);
-			return true;
+			e.Handled = true;
 		}
 	}
 }

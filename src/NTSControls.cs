@@ -57,8 +57,13 @@ namespace SytaVan
 		{
 			if (!LasciaRiga()) return;
 			var dt = ((DataView)((BindingSource)GridControl.DataSource).List).Table;
-			dt.Rows.Add(dt.NewRow());
-			GridControl.CurrentCell = GridControl.Rows[GridControl.Rows.Count - 1].Cells[Columns.Find(c => c.FieldName == strCampo).Name];
+			bInUscita = true;
+			try
+			{
+				dt.Rows.Add(dt.NewRow());
+				GridControl.CurrentCell = GridControl.Rows[GridControl.Rows.Count - 1].Cells[Columns.Find(c => c.FieldName == strCampo).Name];
+			}
+			finally { bInUscita = false; }
 			GridControl.Focus();
 		}
 

@@ -29,6 +29,14 @@ namespace DevExpress.XtraGrid
 			AutoGenerateColumns = AllowUserToAddRows = AllowUserToDeleteRows = false;
 		}
 
+		/// <summary>Moving to another row asks the view first; a refusal keeps the row.</summary>
+		protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+		{
+			int y = CurrentCellAddress.Y;
+			if (y >= 0 && y < Rows.Count && rowIndex >= 0 && rowIndex != y && !((GridView)MainView).LasciaRiga()) return false;
+			return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+		}
+
 		void ISupportInitialize.BeginInit() { }
 
 		void ISupportInitialize.EndInit()
@@ -90,7 +98,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public event EventHandler<RowAllowEventArgs> BeforeLeaveRow;
 		GridControl grid;
 		int riga = -1;
-		bool bInUscita;
+		protected bool bInUscita;
 
 		public GridControl GridControl
 		{
@@ -99,7 +107,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				grid = value;
 				grid.CellBeginEdit += (s, e) => e.Cancel = !Colonna(grid.Columns[e.ColumnIndex]).OptionsColumn.AllowEdit;
-				grid.RowValidating += (s, e) => e.Cancel = !LasciaRiga();
 				grid.CurrentCellChanged += (s, e) =>
 				{
 					if (grid.CurrentCellAddress.Y == riga) return;
