@@ -57,14 +57,20 @@ namespace SytaVan
 		{
 			if (!LasciaRiga()) return;
 			var dt = ((DataView)((BindingSource)GridControl.DataSource).List).Table;
-			bInUscita = true;
-			try
+			SenzaUscita(() =>
 			{
 				dt.Rows.Add(dt.NewRow());
 				GridControl.CurrentCell = GridControl.Rows[GridControl.Rows.Count - 1].Cells[Columns.Find(c => c.FieldName == strCampo).Name];
-			}
-			finally { bInUscita = false; }
+			});
 			GridControl.Focus();
+		}
+
+		/// <summary>Moves the focus to another row without raising NTSBeforeRowUpdate.</summary>
+		void SenzaUscita(Action a)
+		{
+			bInUscita = true;
+			try { a(); }
+			finally { bInUscita = false; }
 		}
 
 		/// <summary>Drops the typing under way and, when confirmed, lets the row be restored.</summary>
@@ -85,7 +91,7 @@ namespace SytaVan
 			GridControl.CancelEdit();
 			bs.EndEdit();
 			row = ((DataRowView)bs.Current).Row;
-			bs.RemoveCurrent();
+			SenzaUscita(bs.RemoveCurrent);
 			return true;
 		}
 	}

@@ -189,10 +189,11 @@ public class HlecTest : IDisposable
 	public void Cancella_TogliLaRigaDalDatabase()
 	{
 		Apri("DEMO");
-		Vai(1, "es_codpco");
+		Vai(2, "es_codpco");
 		Clicca(f.tlbCancella, DialogResult.Yes);
 		Assert.Equal(2, g.Rows.Count);
-		Assert.Equal(0L, Conta("es_codpco = 'PC1'"));
+		Assert.Equal(0L, Conta("es_codpco = 'PC2'"));
+		Assert.Single(msg);
 	}
 
 	[Fact]
