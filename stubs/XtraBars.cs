@@ -10,7 +10,7 @@ namespace DevExpress.Utils
 {
 	public enum DefaultBoolean { Default, True, False }
 
-	/// <summary>Options and appearance that only tune looks: the values are just kept.</summary>
+	/// <summary>Options and appearance: the grid acts on AllowEdit, AllowSort and BackColor; the others only tune looks and are just kept.</summary>
 	public class BaseOptions
 	{
 		public bool AllowRowSizing, EnterMoveNextColumn, UseTabKey, EnableAppearanceFocusedRow, ColumnAutoWidth, EnableAppearanceEvenRow, ShowGroupPanel,

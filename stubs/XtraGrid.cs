@@ -33,7 +33,11 @@ namespace DevExpress.XtraGrid
 		protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
 		{
 			int y = CurrentCellAddress.Y;
-			if (y >= 0 && y < Rows.Count && rowIndex >= 0 && rowIndex != y && !((GridView)MainView).LasciaRiga()) return false;
+			if (y >= 0 && y < Rows.Count && rowIndex >= 0 && rowIndex != y && !((GridView)MainView).LasciaRiga())
+			{
+				BeginInvoke((Action)(() => { ClearSelection(); CurrentCell.Selected = true; }));
+				return false;
+			}
 			return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
 		}
 
