@@ -47,6 +47,13 @@ public class HlecTest : IDisposable
 		Application.DoEvents();
 	}
 
+	/// <summary>The window of DEMO with a new row, the fourth.</summary>
+	void Nuova()
+	{
+		Apri("DEMO");
+		Clicca(f.tlbNuovo);
+	}
+
 	void Vai(int riga, string col)
 	{
 		g.CurrentCell = g.Rows[riga].Cells[col];
@@ -129,8 +136,7 @@ public class HlecTest : IDisposable
 	[Fact]
 	public void Salva_ScriveLaRigaConLeDescrizioni()
 	{
-		Apri("DEMO");
-		Clicca(f.tlbNuovo);
+		Nuova();
 		Scrivi(3, "es_coddit", "DEMO");
 		Scrivi(3, "es_conto", "2020");
 		Assert.Equal("Banca", Cella(3, "xx_conto"));
@@ -144,8 +150,7 @@ public class HlecTest : IDisposable
 	[Fact]
 	public void Salva_RifiutaSottocontoMancanteEChiaveDoppia()
 	{
-		Apri("DEMO");
-		Clicca(f.tlbNuovo);
+		Nuova();
 		Scrivi(3, "es_coddit", "DEMO");
 		Clicca(f.tlbSalva, DialogResult.Yes);
 		Assert.Equal("Attenzione: indicare 'Sottoconto'", msg.Last());
@@ -158,8 +163,7 @@ public class HlecTest : IDisposable
 	[Fact]
 	public void LasciareUnaRigaCambiata_ChiedeEAnnullaTieneLaRiga()
 	{
-		Apri("DEMO");
-		Clicca(f.tlbNuovo);
+		Nuova();
 		Scrivi(3, "es_conto", "2020");
 		risposte.Enqueue(DialogResult.Cancel);
 		Vai(0, "es_codpco");
@@ -174,8 +178,7 @@ public class HlecTest : IDisposable
 	[Fact]
 	public void Ripristina_RimetteIValoriSalvati()
 	{
-		Apri("DEMO");
-		Clicca(f.tlbNuovo);
+		Nuova();
 		Scrivi(3, "es_coddit", "DEMO");
 		Scrivi(3, "es_conto", "2020");
 		Clicca(f.tlbSalva, DialogResult.Yes);
@@ -210,8 +213,7 @@ public class HlecTest : IDisposable
 	[Fact]
 	public void Zoom_SottocontiDellaDittaODelPiano()
 	{
-		Apri("DEMO");
-		Clicca(f.tlbNuovo);
+		Nuova();
 		Scrivi(3, "es_coddit", "DEMO");
 		Vai(3, "es_conto");
 		List<string> righe = null;
@@ -231,8 +233,7 @@ public class HlecTest : IDisposable
 	[Fact]
 	public void Zoom_SenzaDittaNePianoDaErroreEAltreColonneUsanoLoZoomStandard()
 	{
-		Apri("DEMO");
-		Clicca(f.tlbNuovo);
+		Nuova();
 		Vai(3, "es_conto");
 		Clicca(f.tlbZoom);
 		Assert.Equal("Attenzione: prima indicare o il codice ditta o il piano dei conti", msg.Single());
@@ -245,8 +246,7 @@ public class HlecTest : IDisposable
 	[Fact]
 	public void ZoomGest_NuovoContoDelPianoSalvato()
 	{
-		Apri("DEMO");
-		Clicca(f.tlbNuovo);
+		Nuova();
 		Scrivi(3, "es_codpco", "PC2");
 		AllaFinestra("Gestione ZOOMANAGPC", (w, zg) =>
 		{
@@ -277,8 +277,7 @@ public class HlecTest : IDisposable
 	[Fact]
 	public void Esci_ChiedeSalvaEChiude()
 	{
-		Apri("DEMO");
-		Clicca(f.tlbNuovo);
+		Nuova();
 		Scrivi(3, "es_conto", "2020");
 		Clicca(f.tlbEsci, DialogResult.Cancel);
 		Assert.True(f.Visible);
