@@ -48,8 +48,7 @@ namespace SytaVan
 		public DialogResult NTSSalvaRigaCorrente(BindingSource bs, Func<bool> fnCambiato, bool bNoDomanda)
 		{
 			bs.EndEdit();
-			if (!fnCambiato()) return DialogResult.Abort;
-			return bNoDomanda ? DialogResult.Yes : CLE__APP.MsgBox("Salvare le modifiche alla riga?", MessageBoxButtons.YesNoCancel);
+			return fnCambiato() ? CLE__APP.MsgBox("Salvare le modifiche alla riga?", MessageBoxButtons.YesNoCancel) : DialogResult.Abort;
 		}
 
 		/// <summary>After the current row is left, a new row at the bottom with the focus on the column of strCampo.</summary>
