@@ -33,7 +33,7 @@ namespace SytaVan
 					e.Row["es_codpco"] = e.Row["es_coddit"] = "";
 					e.Row["es_conto"] = 0;
 				};
-				dt.ColumnChanged += (s, e) => { if (e.Column.ColumnName.StartsWith("es_")) Descrizioni(e.Row); };
+				dt.ColumnChanged += (s, e) => { if (e.Column.ColumnName.StartsWith("es_") && e.Row.RowState != DataRowState.Detached) Descrizioni(e.Row); };
 				return true;
 			}
 			catch (Exception ex)

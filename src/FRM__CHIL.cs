@@ -68,12 +68,14 @@ namespace SytaVan
 			return c ?? NTSLastControlFocussed;
 		}
 
+		NTSGridView VistaFocus => (NTSFindControlForZoom() as NTSGrid)?.MainView as NTSGridView;
+
 		public void SetFastZoom(ref string strIn, ref CLE__PATB oPar) => NTSZOOM.strIn = strIn;
 
 		/// <summary>The focused column's own lookup; the pick goes into its cell.</summary>
 		public void NTSCallStandardZoom()
 		{
-			var v = (NTSFindControlForZoom() as NTSGrid)?.MainView as NTSGridView;
+			var v = VistaFocus;
 			if (!(v?.FocusedColumn is NTSGridColumn c) || c.strZoom == "") return;
 			var oZ = new CLE__PATB();
 			string strPrima = NTSZOOM.strIn;
@@ -90,7 +92,7 @@ namespace SytaVan
 		{
 			base.OnKeyDown(e);
 			if (e.KeyData != Keys.F1) return;
-			var v = (NTSFindControlForZoom() as NTSGrid)?.MainView as NTSGridView;
+			var v = VistaFocus;
 			CLE__APP.MsgBox((v?.FocusedColumn as NTSGridColumn)?.strDescr ?? v?.strDescr ?? "", MessageBoxButtons.OK, "Guida - " + Text);
 			e.Handled = true;
 		}
