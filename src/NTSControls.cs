@@ -64,14 +64,6 @@ namespace SytaVan
 			GridControl.Focus();
 		}
 
-		/// <summary>Moves the focus to another row without raising NTSBeforeRowUpdate.</summary>
-		void SenzaUscita(Action a)
-		{
-			bInUscita = true;
-			try { a(); }
-			finally { bInUscita = false; }
-		}
-
 		/// <summary>Drops the typing under way and, when confirmed, lets the row be restored.</summary>
 		public bool NTSRipristinaRigaCorrenteBefore(BindingSource bs, bool bChiedi)
 		{

@@ -102,7 +102,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public event EventHandler<RowAllowEventArgs> BeforeLeaveRow;
 		GridControl grid;
 		int riga = -1;
-		protected bool bInUscita;
+		bool bInUscita;
 
 		public GridControl GridControl
 		{
@@ -137,11 +137,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool LasciaRiga()
 		{
 			var a = new RowAllowEventArgs();
-			if (bInUscita) return true;
-			bInUscita = true;
-			try { BeforeLeaveRow?.Invoke(this, a); }
-			finally { bInUscita = false; }
+			if (!bInUscita) SenzaUscita(() => BeforeLeaveRow?.Invoke(this, a));
 			return a.Allow;
+		}
+
+		/// <summary>Runs a with BeforeLeaveRow held back, so that moving to another row there does not raise it.</summary>
+		protected void SenzaUscita(Action a)
+		{
+			bool b = bInUscita;
+			bInUscita = true;
+			try { a(); }
+			finally { bInUscita = b; }
 		}
 
 		public void BeginInit() { }
