@@ -747,7 +747,10 @@ namespace SytaVan
 				// required flags apply from the first row shown.
 				InitControls();
 				if (oCleHlan.HlecApri(DittaCorrente, strCodPcon, ref dsHlec) == false)
+				{
 					Close();
+					return;
+				}
 				// The grid is bound to the ESCONTI table, which the entity must have filled into
 				// dsHlec.
 				dcHlec.DataSource = dsHlec.Tables["ESCONTI"];
@@ -806,7 +809,7 @@ namespace SytaVan
 			{
 				// A row that already has a non-zero sub-account has its key columns locked. Only
 				// rows still at zero go through the normal enable rules.
-				if (CLN__STD.NTSCInt((object)grvHlec.GetFocusedRowCellValue(es_conto).ToString().Trim()) != 0)
+				if (CLN__STD.NTSCInt(CLN__STD.NTSCStr(grvHlec.GetFocusedRowCellValue(es_conto)).Trim()) != 0)
 				{
 					es_codpco.Enabled = false;
 					es_coddit.Enabled = false;
@@ -1073,7 +1076,7 @@ namespace SytaVan
 				// characters, then ";" and the text being edited. For example, chart "PC1" and
 				// text "42" give "APRI;PC1         ;42". The padding keeps the fields at fixed
 				// positions, so the chart code must not be longer than 12.
-				oCallParams.strParam = oCallParams.strParam + ((object)grvHlec.GetFocusedRowCellValue(es_codpco)).ToString().PadRight(12) + ";";
+				oCallParams.strParam = oCallParams.strParam + CLN__STD.NTSCStr(grvHlec.GetFocusedRowCellValue(es_codpco)).PadRight(12) + ";";
 				oC.Text = CLN__STD.NTSCStr(grvHlec.EditingValue);
 				oCallParams.strParam = oCallParams.strParam + oC.Text;
 				NTSZOOM.OpenChildGest(ref oC, "ZOOMANAGPC", DittaCorrente, bFind, ref oCallParams);

@@ -124,7 +124,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		DataRowView Riga => grid.CurrentRow?.DataBoundItem as DataRowView;
 		public GridColumn FocusedColumn => Colonna(grid.CurrentCell?.OwningColumn);
 		public object EditingValue => grid.CurrentCell?.EditedFormattedValue;
-		public object GetFocusedRowCellValue(GridColumn c) => Riga == null ? DBNull.Value : Riga[c.FieldName];
+		public object GetFocusedRowCellValue(GridColumn c) => Riga?[c.FieldName];
 
 		public void SetFocusedRowCellValue(GridColumn c, object v)
 		{

@@ -197,6 +197,11 @@ public class HlecTest : IDisposable
 		Assert.Equal(2, g.Rows.Count);
 		Assert.Equal(0L, Conta("es_codpco = 'PC2'"));
 		Assert.Single(msg);
+		f.Close();
+		Apri("ALFA");
+		Clicca(f.tlbCancella, DialogResult.Yes);
+		Assert.Equal(0, g.Rows.Count);
+		Assert.Equal(2, msg.Count);
 	}
 
 	[Fact]
