@@ -729,9 +729,8 @@ namespace SytaVan
 			}
 			catch (Exception ex)
 			{
-				var ex1 = ex;
 				object oForm = this;
-				CLN__STD.GestError(ex1, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
+				CLN__STD.GestError(ex, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
 			}
 
 			oCtrl = this;
@@ -764,9 +763,8 @@ namespace SytaVan
 			}
 			catch (Exception ex)
 			{
-				var ex1 = ex;
 				object oForm = this;
-				CLN__STD.GestError(ex1, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
+				CLN__STD.GestError(ex, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
 			}
 		}
 
@@ -797,9 +795,8 @@ namespace SytaVan
 			}
 			catch (Exception ex)
 			{
-				var ex1 = ex;
 				object oForm = this;
-				CLN__STD.GestError(ex1, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
+				CLN__STD.GestError(ex, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
 			}
 		}
 
@@ -824,9 +821,8 @@ namespace SytaVan
 			}
 			catch (Exception ex)
 			{
-				var ex1 = ex;
 				object oForm = this;
-				CLN__STD.GestError(ex1, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
+				CLN__STD.GestError(ex, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
 			}
 		}
 
@@ -839,9 +835,7 @@ namespace SytaVan
 				// saves. No rolls back the current row. Cancel keeps the user on the row. Abort
 				// means there is nothing to save. Only Cancel, a failed check or a failed save
 				// return false.
-				var result0 = grvHlec.NTSSalvaRigaCorrente(dcHlec, oCleHlan.HlecRecordIsChanged, false);
-				var switchExpr = result0;
-				switch (switchExpr)
+				switch (grvHlec.NTSSalvaRigaCorrente(dcHlec, oCleHlan.HlecRecordIsChanged, false))
 				{
 				case DialogResult.Yes:
 					{
@@ -875,9 +869,8 @@ namespace SytaVan
 			}
 			catch (Exception ex)
 			{
-				var ex1 = ex;
 				object oForm = this;
-				CLN__STD.GestError(ex1, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
+				CLN__STD.GestError(ex, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
 			}
 
 			// An exception also returns false. Callers treat that like Cancel, which blocks
@@ -893,9 +886,8 @@ namespace SytaVan
 			}
 			catch (Exception ex)
 			{
-				var ex1 = ex;
 				object oForm = this;
-				CLN__STD.GestError(ex1, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
+				CLN__STD.GestError(ex, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
 			}
 		}
 
@@ -912,9 +904,8 @@ namespace SytaVan
 			}
 			catch (Exception ex)
 			{
-				var ex1 = ex;
 				object oForm = this;
-				CLN__STD.GestError(ex1, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
+				CLN__STD.GestError(ex, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
 			}
 		}
 
@@ -926,9 +917,8 @@ namespace SytaVan
 			}
 			catch (Exception ex)
 			{
-				var ex1 = ex;
 				object oForm = this;
-				CLN__STD.GestError(ex1, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
+				CLN__STD.GestError(ex, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
 			}
 		}
 
@@ -945,9 +935,8 @@ namespace SytaVan
 			}
 			catch (Exception ex)
 			{
-				var ex1 = ex;
 				object oForm = this;
-				CLN__STD.GestError(ex1, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
+				CLN__STD.GestError(ex, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
 			}
 		}
 
@@ -1029,9 +1018,8 @@ namespace SytaVan
 			}
 			catch (Exception ex)
 			{
-				var ex1 = ex;
 				object oForm = this;
-				CLN__STD.GestError(ex1, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
+				CLN__STD.GestError(ex, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
 			}
 		}
 
@@ -1086,9 +1074,8 @@ namespace SytaVan
 			}
 			catch (Exception ex)
 			{
-				var ex1 = ex;
 				object oForm = this;
-				CLN__STD.GestError(ex1, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
+				CLN__STD.GestError(ex, ref oForm, "", oApp.InfoError, oApp.ErrorLogFile, true);
 			}
 		}
 	}
