@@ -2,16 +2,10 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using System.Collections;
-using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Columns;
-using Microsoft.VisualBasic;
-using static Microsoft.VisualBasic.Conversion;
-using static Microsoft.VisualBasic.Strings;
-using static Microsoft.VisualBasic.FileSystem;
-using Microsoft.VisualBasic.CompilerServices;
 
 
 namespace SytaVan
@@ -656,7 +650,7 @@ namespace SytaVan
 			strCodPcon = Param.strPar1;
 
 			// An empty Ditta means the application's current company is used.
-			if (Operators.CompareString(Ditta, "", false) != 0)
+			if (!string.IsNullOrEmpty(Ditta))
 				DittaCorrente = Ditta;
 			else
 			{
@@ -697,13 +691,13 @@ namespace SytaVan
 				// A missing toolbar image is ignored, so the buttons keep their designer glyphs.
 				try
 				{
-					tlbNuovo.GlyphPath = oApp.ChildImageDir + Conversions.ToString('\\') + "new.gif";
-					tlbSalva.GlyphPath = oApp.ChildImageDir + Conversions.ToString('\\') + "save.gif";
-					tlbCancella.GlyphPath = oApp.ChildImageDir + Conversions.ToString('\\') + "delete.gif";
-					tlbRipristina.GlyphPath = oApp.ChildImageDir + Conversions.ToString('\\') + "restore.gif";
-					tlbZoom.GlyphPath = oApp.ChildImageDir + Conversions.ToString('\\') + "zoom.gif";
-					tlbGuida.GlyphPath = oApp.ChildImageDir + Conversions.ToString('\\') + "help.gif";
-					tlbEsci.GlyphPath = oApp.ChildImageDir + Conversions.ToString('\\') + "exit.gif";
+					tlbNuovo.GlyphPath = oApp.ChildImageDir + "\\new.gif";
+					tlbSalva.GlyphPath = oApp.ChildImageDir + "\\save.gif";
+					tlbCancella.GlyphPath = oApp.ChildImageDir + "\\delete.gif";
+					tlbRipristina.GlyphPath = oApp.ChildImageDir + "\\restore.gif";
+					tlbZoom.GlyphPath = oApp.ChildImageDir + "\\zoom.gif";
+					tlbGuida.GlyphPath = oApp.ChildImageDir + "\\help.gif";
+					tlbEsci.GlyphPath = oApp.ChildImageDir + "\\exit.gif";
 				}
 				catch (Exception)
 				{
@@ -967,11 +961,11 @@ namespace SytaVan
 					// The fast-zoom set-up runs for every grid column before the column is
 					// checked. Only es_conto replaces it with a company or chart lookup.
 					this.SetFastZoom(ref argstrIn1, ref oZ);
-					if (Operators.CompareString(grvHlec.FocusedColumn.Name, "es_conto", false) == 0)
+					if (grvHlec.FocusedColumn.Name == "es_conto")
 					{
 						// A sub-account lookup needs a company or a chart to filter by. With both
 						// blank, the user gets a message and no lookup opens.
-						if (Operators.CompareString(CLN__STD.NTSCStr(grvHlec.GetFocusedRowCellValue(es_codpco)).Trim(), "", false) == 0 & Operators.CompareString(CLN__STD.NTSCStr(grvHlec.GetFocusedRowCellValue(es_coddit)).Trim(), "", false) == 0)
+						if (CLN__STD.NTSCStr(grvHlec.GetFocusedRowCellValue(es_codpco)).Trim() == "" && CLN__STD.NTSCStr(grvHlec.GetFocusedRowCellValue(es_coddit)).Trim() == "")
 						{
 							object oThis = this;
 							oApp.MsgBoxErr(oApp.Tr(ref oThis, 127791222143593750L, "Attenzione: prima indicare o il codice ditta o il piano dei conti"));
@@ -979,11 +973,11 @@ namespace SytaVan
 						}
 						// When both the company and the chart are filled in, the company wins. The
 						// chart branch below is reached only when the company is blank.
-						if (Operators.CompareString(CLN__STD.NTSCStr(grvHlec.GetFocusedRowCellValue(es_coddit)).Trim(), "", false) != 0)
+						if (CLN__STD.NTSCStr(grvHlec.GetFocusedRowCellValue(es_coddit)).Trim() != "")
 						{
 							oZ.bTipoProposto = true;
 							// While strTipoConto is blank, the proposed account type is "C".
-							oZ.strTipo = Conversions.ToString(Interaction.IIf(Operators.CompareString(strTipoConto.Trim(), "", false) == 0, "C", strTipoConto));
+							oZ.strTipo = strTipoConto.Trim() == "" ? "C" : strTipoConto;
 							string argstrIn2 = CLN__STD.NTSCStr(((NTSGridView)((NTSGrid)oControl).DefaultView).EditingValue);
 							this.SetFastZoom(ref argstrIn2, ref oZ);
 							// The lookup is seeded with the cell's current text. On return, strIn
@@ -993,18 +987,18 @@ namespace SytaVan
 							// The cell is written only when the lookup returned a different value.
 							// Leaving it alone when nothing changed keeps the row from being
 							// marked as edited.
-							if (Operators.CompareString(NTSZOOM.strIn, CLN__STD.NTSCStr(grvHlec.EditingValue), false) != 0)
+							if (NTSZOOM.strIn != CLN__STD.NTSCStr(grvHlec.EditingValue))
 								grvHlec.SetFocusedRowCellValue(es_conto, NTSZOOM.strIn);
 							return;
 						}
-						if (Operators.CompareString(CLN__STD.NTSCStr(grvHlec.GetFocusedRowCellValue(es_codpco)).Trim(), "", false) != 0)
+						if (CLN__STD.NTSCStr(grvHlec.GetFocusedRowCellValue(es_codpco)).Trim() != "")
 						{
 							oZ.strCodPdc = grvHlec.GetFocusedRowCellValue(es_codpco).ToString();
 							string argstrIn3 = CLN__STD.NTSCStr(((NTSGridView)((NTSGrid)oControl).DefaultView).EditingValue);
 							this.SetFastZoom(ref argstrIn3, ref oZ);
 							NTSZOOM.strIn = CLN__STD.NTSCStr(grvHlec.EditingValue);
 							NTSZOOM.ZoomStrIn("ZOOMANAGPC", DittaCorrente, ref oZ);
-							if (Operators.CompareString(NTSZOOM.strIn, CLN__STD.NTSCStr(grvHlec.EditingValue), false) != 0)
+							if (NTSZOOM.strIn != CLN__STD.NTSCStr(grvHlec.EditingValue))
 								grvHlec.SetFocusedRowCellValue(es_conto, NTSZOOM.strIn);
 							return;
 						}
@@ -1048,7 +1042,7 @@ namespace SytaVan
 				// The pending edit is committed first so that the focused row values read below
 				// are current.
 				ValidaLastControl();
-				if (Operators.CompareString(e.TipoEvento, "OPEN", false) == 0)
+				if (e.TipoEvento == "OPEN")
 				{
 					// Only an "OPEN" event opens the chart in view mode without a find. Every
 					// other event type opens it for a new entry with a find.
