@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using System.Collections;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using DevExpress.XtraBars;
@@ -38,19 +37,10 @@ namespace SytaVan
 			FormClosed += FRM__HLEC_FormClosed;
 			// FINE
 
-
-			lock (__ENCList)
-			{
-				// Each instance is tracked through a weak reference, so this list does not keep
-				// closed forms alive.
-				__ENCList.Add(new WeakReference(this));
-			}
-
 			dcHlec = new BindingSource();
 			strCodPcon = "";
 			strTipoConto = "";
 		}
-		private static ArrayList __ENCList = new ArrayList();
 
 		[System.Diagnostics.DebuggerNonUserCode()]
 		protected override void Dispose(bool disposing)
