@@ -3,8 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using DevExpress.XtraBars;
-using DevExpress.XtraGrid.Columns;
 
 
 namespace SytaVan
